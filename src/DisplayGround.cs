@@ -1,0 +1,7 @@
+// Plain stand-in for the game's ground display.
+using UnityEngine;
+
+public class DisplayGround : MonoBehaviour
+{
+    public bool isingame;
+}

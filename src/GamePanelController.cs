@@ -1,0 +1,6 @@
+// Plain stand-in for the game's in-game panel controller.
+using UnityEngine;
+
+public class GamePanelController : MonoBehaviour
+{
+}
