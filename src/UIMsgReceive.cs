@@ -328,7 +328,7 @@ public partial class UIMsgReceive : MonoBehaviour
     private void InitObservers()
     {
         //委托
-        _ClearData += ClearAssetLoad;
+        _ClearData = ClearAssetLoad;
         if (NewFunctionNoticeController.Instance != null)
             _ClearData += NewFunctionNoticeController.Instance.ClearAll;
         _ClearData += XmlDataParse.mInstance.taskLabelData.ClearLabels;
