@@ -29,7 +29,7 @@ public class JobTests
         Assert.Empty(InterSource.StaticData.mData);
         Assert.True(ui._LoginController.mBg.activeSelf && ui._LoginController.mShowStaticBG);
         Assert.True(ui.m_Recieve.mSwitchAccountAsked);
-        // The teardown ran its clear routine twice; each run holds its three handlers once.
+        // The teardown runs its clear routine more than once; its three handlers are held once.
         System.Delegate clearData = (System.Delegate)typeof(UIMsgReceive).GetField("_ClearData",
             System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ui);
         Assert.Equal(3, clearData.GetInvocationList().Length);
