@@ -75,13 +75,13 @@ public partial class UIMsgReceive : MonoBehaviour
             loadController._uiMsgRce = this;
             switch (mBackState)
             {
-                case 1:
+                case BackStateFromGame.BACK_STATE_LOGIN:
                     CleanLoginData();
                     break;
-                case 2:
+                case BackStateFromGame.BACK_STATE_SELECTCHAR:
                     CleanSelectCharData();
                     break;
-                case 3:
+                case BackStateFromGame.BACK_STATE_CONNECTAGAIN:
                     break;
             }
         }
@@ -129,7 +129,7 @@ public partial class UIMsgReceive : MonoBehaviour
             _tenLoopSound.GetComponent<AudioSource>().Stop();
             SetDepth(noNetworkTipsPanel, GAMEINST, 1);
             _LoginController.mCheckNet = false;
-            mBgState = 3;
+            mBgState = BgState.STATE_NONETWORKTIPS;
             InterSource.Msgparam msgparam = new InterSource.Msgparam();
             msgparam.msgType = 5142;
             uiToui(msgparam);
@@ -362,10 +362,10 @@ public partial class UIMsgReceive : MonoBehaviour
         GameCameraEffect.DestroyMapLoading();
         _LoginController.mCheckNet = false;
         mDelayDialog = false;
-        mBackState = 1;
-        mBgState = 1;
+        mBackState = BackStateFromGame.BACK_STATE_LOGIN;
+        mBgState = BgState.STATE_LOGIN;
         InterSource.Msgparam msgparam = new InterSource.Msgparam();
-        msgparam.msgType = 6657;
+        msgparam.msgType = (int)Msghead.MessageType.UI_GAMESCENE_GO;
         uiToui(msgparam);
         if (mDisposeFlag != null)
         {
@@ -447,7 +447,7 @@ public partial class UIMsgReceive : MonoBehaviour
 
         if (newPlayerTipsPanel != null)
         {
-            msgparam.msgType = 12545;
+            msgparam.msgType = (int)Msghead.MessageType.NEWPLAYER_DESTROY;
             uiToui(msgparam);
         }
 
@@ -620,12 +620,12 @@ public partial class UIMsgReceive : MonoBehaviour
         ClearEventTrigger();
         _LoginController.mCheckNet = false;
         mDelayDialog = false;
-        mBackState = 2;
-        mBgState = 2;
+        mBackState = BackStateFromGame.BACK_STATE_SELECTCHAR;
+        mBgState = BgState.STATE_SELECTCHAR;
         InterSource.Msgparam msgparam = new InterSource.Msgparam();
         msgparam.msgType = 5138;
         uiToui(msgparam);
-        msgparam.msgType = 6657;
+        msgparam.msgType = (int)Msghead.MessageType.UI_GAMESCENE_GO;
         uiToui(msgparam);
         if (mDisposeFlag != null)
         {
