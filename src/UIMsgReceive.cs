@@ -587,7 +587,6 @@ public partial class UIMsgReceive : MonoBehaviour
 
         Resources.UnloadUnusedAssets();
         System.GC.Collect();
-        return;
     }
 
     /// <summary>
