@@ -29,9 +29,9 @@ public partial class UIMsgReceive : MonoBehaviour
     private delegate void ClearDataEventHandler();
 
     /// <summary>
-    /// Tears down the whole game scene before leaving for login. The player object is stopped
-    /// before it is destroyed. Unloading assets and running the GC happen last, after every panel
-    /// and cache reference has been dropped.
+    /// Tears down the whole game scene before going back to character select. The player object
+    /// is stopped before it is destroyed. Unloading assets and running the GC happen last, after
+    /// every panel and cache reference has been dropped.
     /// </summary>
     void CleanSelectCharData()
     {
