@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using InterMsg;
-#if (UNITY_IPHONE && !UNITY_EDITOR) || (UNITY_ANDROID && !UNITY_EDITOR) || PLATFORM
-#endif
 public partial class UIMsgReceive : MonoBehaviour
 {
     private void loadCreatChar(UnityEngine.Object prefab, object param)//加载创建角色界面
